@@ -197,9 +197,15 @@ namespace Microsoft.Windows.ICD
                 ICDDiagnostics.Instance.LogError(message);
             }
 
-            // In console mode this still goes through the UI service set up in LaunchInUIMode, so
-            // the call depends on that service existing.
-            WorkspaceContext.Instance.ICDUIService.ShowErrorMessage(message, true);
+            // Only UI mode sets the UI service; in console mode the message goes to standard error.
+            if (WorkspaceContext.Instance.ICDUIService == null)
+            {
+                Console.Error.WriteLine(message);
+            }
+            else
+            {
+                WorkspaceContext.Instance.ICDUIService.ShowErrorMessage(message, true);
+            }
         }
 
         /// <summary>
